@@ -268,7 +268,7 @@ public class StartMenuScript : MonoBehaviour
 					// Fading back to black also takes 1.5 seconds before the start screen appears.
 					alphaFadeValue = alphaFadeValue + Time.deltaTime / 1.5f;
 				}
-				if (alphaFadeValue > 1)
+				if (alphaFadeValue >= 1)
 				{
 					screenManager.screenPhase = "StartScreen";
 				}

@@ -1,0 +1,29 @@
+// Stand-in for the UnityScript.Lang and Boo.Lang.Runtime helpers that the scripts, converted from
+// UnityScript, call: only those members.
+using System;
+using System.Collections;
+
+namespace UnityScript.Lang
+{
+	public static class Extensions
+	{
+		public static int get_length(Array array) => array.Length;
+	}
+
+	public static class UnityRuntimeServices
+	{
+		public static IEnumerator GetEnumerator(object collection) => ((IEnumerable)collection).GetEnumerator();
+
+		// Writes a changed value-type element back to its collection; the scripts only walk Transforms,
+		// which are references, so there is nothing to write back.
+		public static void Update(IEnumerator enumerator, object current) { }
+	}
+}
+
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		public static string op_Addition(string lhs, object rhs) => lhs + rhs;
+	}
+}
