@@ -68,7 +68,7 @@ public class SpiderScript : MonoBehaviour
 				if (this.spiderMover.magnitude < 2)
 				{
 					this.transform.position = this.nextDest;
-					for (int i = this.playerScript.wayPoints.Length - 1; i > 0; i--)
+					for (int i = 1; i < this.playerScript.wayPoints.Length; i++)
 					{
 						if (this.playerScript.wayPoints[i] == this.nextDest)
 						{
