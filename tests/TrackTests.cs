@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class TrackTests
+{
+	[Fact]
+	public void TheTrackIsLaidCulledAndRelaidFromThePools()
+	{
+		Host host = Play.Start(26);
+		Scene scene = host.scene;
+		host.Frames(3);
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.Equal("StraightPath" + i, scene.ai.totalObjcetArray[i]);
+			Assert.Equal(new Vector3(0, 0, 57 + 30 * i), scene.pathManager.straightPathObject[i].transform.position);
+		}
+		var placed = new HashSet<(string, Vector3)>();
+		host.Until(() =>
+		{
+			var pieces = Engine.scene.Where(o => o.transform.parent == null && o.name.Contains("Path")).ToList();
+			Assert.Equal(pieces.Count, pieces.Select(p => p.transform.position).Distinct().Count());
+			foreach (GameObject piece in pieces) placed.Add((piece.name, piece.transform.position));
+			return scene.player.deathFlag;
+		});
+		// More pieces were laid than a pool holds, and pieces left behind came back further on.
+		Assert.True(placed.Count > 10);
+		Assert.Contains(placed.GroupBy(p => p.Item1), laid => laid.Count() > 1);
+	}
+
+	static Scene Track()
+	{
+		var scene = new Scene();
+		scene.pathManager.loadAssets();
+		scene.ai.loadAssets();
+		scene.ai.init();
+		scene.pathManager.pathObjectReseter();
+		return scene;
+	}
+
+	[Fact]
+	public void PathCheckerRefusesOnlyASpotHeldByAnActivePiece()
+	{
+		Scene scene = Track();
+		var spot = new Vector3(0, 0, 87);
+		Assert.True(scene.ai.pathChecker(spot));
+		GameObject piece = scene.pathManager.stonePathObject[4];
+		piece.transform.position = spot;
+		Assert.True(scene.ai.pathChecker(spot));
+		piece.SetActive(true);
+		Assert.False(scene.ai.pathChecker(spot));
+		Assert.True(scene.ai.pathChecker(new Vector3(0, 0, 117)));
+	}
+
+	[Fact]
+	public void ObjectArrayManagerHidesThePieceLeftBehindAndShiftsTheList()
+	{
+		var scene = new Scene();
+		scene.player.loadAssets();
+		scene.player.backCulling = 3;
+		GameObject[] pieces = "abcdef".Select(c => new GameObject(c.ToString())).ToArray();
+		scene.ai.totalObjcetArray = new[] { "a", "b", "c", "d", "e", "f" };
+		scene.player.objectArrayManager("b");
+		Assert.Equal(new[] { "a", "b", "c", "d", "e", "f" }, scene.ai.totalObjcetArray);
+		Assert.All(pieces, p => Assert.True(p.activeSelf));
+
+		scene.player.objectArrayManager("e");
+		Assert.Equal(new[] { "b", "c", "d", "e", "f", "" }, scene.ai.totalObjcetArray);
+		Assert.Equal(5, scene.ai.totalObjectCounter);
+		Assert.False(pieces[0].activeSelf);
+		Assert.All(pieces.Skip(1), p => Assert.True(p.activeSelf));
+	}
+
+	[Fact]
+	public void PathAIRecordsANameOnceTurnsWrapTheHeadingAndAnObstacleIsFollowedByAStraight()
+	{
+		Scene scene = Track();
+		MethodInfo record = typeof(AIScript).GetMethod("recordObjectName", BindingFlags.NonPublic | BindingFlags.Instance);
+		record.Invoke(scene.ai, new object[] { "StraightPath0" });
+		record.Invoke(scene.ai, new object[] { "StraightPath0" });
+		Assert.Equal(1, scene.ai.totalObjectCounter);
+
+		scene = Track();
+		scene.ai.firstRunFlag = 1;
+		Random.seed = 11;
+		scene.ai.pathAI();
+		Assert.Equal("LeftPath0", scene.ai.totalObjcetArray[0]);
+		Assert.Equal(3, scene.ai.currentDirection);
+
+		scene = Track();
+		scene.ai.firstRunFlag = 1;
+		scene.ai.currentDirection = 3;
+		Random.seed = 1;
+		scene.ai.pathAI();
+		Assert.Equal("RightPath0", scene.ai.totalObjcetArray[0]);
+		Assert.Equal(0, scene.ai.currentDirection);
+
+		// The same draw after a broken tree gives a straight.
+		scene = Track();
+		scene.ai.firstRunFlag = 1;
+		scene.ai.lastPath = 3;
+		Random.seed = 11;
+		scene.ai.pathAI();
+		Assert.Equal("StraightPath0", scene.ai.totalObjcetArray[0]);
+		Assert.Equal(0, scene.ai.lastPath);
+	}
+}
