@@ -73,6 +73,18 @@ public class TrackTests
 		Assert.All(pieces.Skip(1), p => Assert.True(p.activeSelf));
 	}
 
+	// One call of pathAI past the intro, after a piece of kind lastPath, on the given heading.
+	static Scene Lay(int seed, int direction, int lastPath)
+	{
+		Scene scene = Track();
+		scene.ai.firstRunFlag = 1;
+		scene.ai.currentDirection = direction;
+		scene.ai.lastPath = lastPath;
+		Random.seed = seed;
+		scene.ai.pathAI();
+		return scene;
+	}
+
 	[Fact]
 	public void PathAIRecordsANameOnceTurnsWrapTheHeadingAndAnObstacleIsFollowedByAStraight()
 	{
@@ -82,27 +94,15 @@ public class TrackTests
 		record.Invoke(scene.ai, new object[] { "StraightPath0" });
 		Assert.Equal(1, scene.ai.totalObjectCounter);
 
-		scene = Track();
-		scene.ai.firstRunFlag = 1;
-		Random.seed = 11;
-		scene.ai.pathAI();
+		// Draws that lay a left turn (seed 11) and a right turn (seed 1) after a straight.
+		scene = Lay(11, 0, 0);
 		Assert.Equal("LeftPath0", scene.ai.totalObjcetArray[0]);
 		Assert.Equal(3, scene.ai.currentDirection);
-
-		scene = Track();
-		scene.ai.firstRunFlag = 1;
-		scene.ai.currentDirection = 3;
-		Random.seed = 1;
-		scene.ai.pathAI();
+		scene = Lay(1, 3, 0);
 		Assert.Equal("RightPath0", scene.ai.totalObjcetArray[0]);
 		Assert.Equal(0, scene.ai.currentDirection);
-
 		// The same draw after a broken tree gives a straight.
-		scene = Track();
-		scene.ai.firstRunFlag = 1;
-		scene.ai.lastPath = 3;
-		Random.seed = 11;
-		scene.ai.pathAI();
+		scene = Lay(11, 0, 3);
 		Assert.Equal("StraightPath0", scene.ai.totalObjcetArray[0]);
 		Assert.Equal(0, scene.ai.lastPath);
 	}
