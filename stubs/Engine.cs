@@ -65,23 +65,26 @@ namespace UnityEngine
 				doomed.Remove(d);
 				if (d.obj is GameObject g) g.destroyed = true;
 			}
-			foreach (MonoBehaviour b in Scripts().Where(b => !b.started).ToList())
+			foreach (MonoBehaviour b in Scripts().Where(b => !b.started && Live(b)).ToList())
 			{
 				b.started = true;
 				Call(b, "Start");
 			}
 			Triggers();
+			// A script may switch another off during the frame, so each is checked when its turn comes.
 			foreach (MonoBehaviour b in Scripts().Where(b => b.started).ToList())
-				if (b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
+				if (Live(b)) Call(b, "Update");
 			drawn.Clear();
 			foreach (MonoBehaviour b in Scripts().Where(b => b.started).ToList())
 			{
 				GUI.color = Color.white;
-				if (b.enabled && b.gameObject.activeInHierarchy) Call(b, "OnGUI");
+				if (Live(b)) Call(b, "OnGUI");
 			}
 		}
 
-		static IEnumerable<MonoBehaviour> Scripts() => components.OfType<MonoBehaviour>().Where(b => b.enabled && b.gameObject.activeInHierarchy);
+		static IEnumerable<MonoBehaviour> Scripts() => components.OfType<MonoBehaviour>();
+
+		static bool Live(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
 		static void Triggers()
 		{
