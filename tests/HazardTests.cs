@@ -14,7 +14,7 @@ public class HazardTests
 		Assert.True(runner.followFlag);
 		Vector3 spider = scene.spider.transform.position;
 		Vector3 newest = runner.wayPoints[0];
-		host.Frames(60);
+		host.Run("frames 60");
 		Assert.True(scene.spider.transform.position.z > spider.z + 25);
 		Assert.Equal("run", scene.spider.animation.clip);
 		Assert.True(scene.spider.animation.isPlaying);

@@ -11,7 +11,7 @@ public class PauseTests
 		Scene scene = host.scene;
 		PlayerScript runner = scene.player;
 		host.Until(() => runner.currentCollideObject == "StraightPath2");
-		host.Frames(10);
+		host.Run("frames 10");
 		host.Run("key Escape");
 		Assert.True(runner.pauseFlag);
 		Transform gorilla = GameObject.Find("Gorilla_Howl").transform;

@@ -35,10 +35,5 @@ static class Play
 		}
 	}
 
-	public static void Frames(this Host host, int count)
-	{
-		for (int i = 0; i < count; i++) host.Frame();
-	}
-
 	public static Touch Touch(float x, float y, TouchPhase phase) => new Touch { position = new Vector2(x, y), phase = phase };
 }

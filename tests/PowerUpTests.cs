@@ -26,7 +26,7 @@ public class PowerUpTests
 		Assert.True(runner.powerShield.activeSelf);
 		Assert.Same(scene.hud.level100Power, scene.hud.powerMeter.texture);
 		Assert.Equal("5", scene.hud.coinText.text);
-		host.Frames(62);
+		host.Run("frames 62");
 		Assert.Same(scene.hud.level87Power, scene.hud.powerMeter.texture);
 		Assert.True(runner.powerShield.activeSelf);
 	}
@@ -107,7 +107,7 @@ public class PowerUpTests
 			Assert.Equal(explosion == null, hidden.activeSelf);
 			if (explosion != null) Assert.Equal(hidden.transform.position, GameObject.Find(explosion).transform.position);
 		}
-		host.Frames(60);
+		host.Run("frames 60");
 		Assert.All(smashed.Values.Where(e => e != null), e => Assert.Null(GameObject.Find(e)));
 	}
 }

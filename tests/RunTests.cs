@@ -38,7 +38,7 @@ public class RunTests
 		Assert.True(runner.hand.activeSelf);
 		Assert.Equal(80, upper);
 		Assert.Equal(640 - 80, lower);
-		host.Frames(20);
+		host.Run("frames 20");
 		Assert.Equal(0, scene.hud.upper_shutter);
 		Assert.Equal(640, scene.hud.lower_shutter);
 	}
@@ -51,7 +51,7 @@ public class RunTests
 		host.Until(() => runner.transform.position.z > 142);
 		Assert.Equal("RightPath0", runner.currentCollideObject);
 		host.Run("swipe right");
-		host.Frames(8);
+		host.Run("frames 8");
 		Assert.Equal(90, runner.transform.eulerAngles.y, 2);
 		Assert.Equal(0, runner.camRotateDir);
 		host.Until(() => runner.currentCollideObject == "StraightPath3");
@@ -124,7 +124,7 @@ public class RunTests
 		Host host = Play.Running(2);
 		Scene scene = host.scene;
 		float start = scene.player.distanceTravelled;
-		host.Frames(100);
+		host.Run("frames 100");
 		Assert.Equal(start + 10, scene.player.distanceTravelled, 3);
 		Assert.Equal(scene.player.distanceTravelled + "M", scene.hud.scoreText.text);
 		Assert.Equal("0", scene.hud.coinText.text);

@@ -11,7 +11,7 @@ public class TrackTests
 	{
 		Host host = Play.Start(26);
 		Scene scene = host.scene;
-		host.Frames(3);
+		host.Run("frames 3");
 		for (int i = 0; i < 3; i++)
 		{
 			Assert.Equal("StraightPath" + i, scene.ai.totalObjcetArray[i]);

@@ -21,7 +21,7 @@ public class TutorialTests
 			return !tutorial.swipeRightTutorialFlag;
 		});
 		Assert.Equal(tutorial.showTextureLimit, shown);
-		host.Frames(10);
+		host.Run("frames 10");
 		Assert.False(Shows("rightArrow"));
 		Assert.True(tutorial.tutorialFlag);
 		Assert.True(host.scene.player.currentCollideObject == "RightPath0" || host.scene.player.currentCollideObject == "StraightPath2");
@@ -55,7 +55,7 @@ public class TutorialTests
 	{
 		Host host = Play.Running(2);
 		Transform hands = host.scene.player.hand.transform;
-		host.Frames(5);
+		host.Run("frames 5");
 		Assert.Equal(Camera.main.transform.rotation.y, hands.rotation.y, 5);
 
 		GameObject water = GameObject.Find("RiverPath0").transform.Cast<Transform>().First(c => c.name == "water").gameObject;
@@ -73,7 +73,7 @@ public class TutorialTests
 		Transform hands = host.scene.player.hand.transform;
 		host.Run("swipe down");
 		Quaternion held = hands.rotation;
-		host.Frames(3);
+		host.Run("frames 3");
 		Assert.Equal(held, hands.rotation);
 		Assert.NotEqual(Camera.main.transform.rotation.x, hands.rotation.x);
 	}
