@@ -721,12 +721,13 @@ public class AIScript : MonoBehaviour
 
     /// <summary>
     /// Returns 1 when an active tile in the first count entries sits at newPos, and 0 when no tile
-    /// matches or only inactive ones do. With count 0 the loop never runs and the incoming pass
-    /// comes back unchanged. Unity's Vector3 == compares within a small tolerance, so positions
-    /// built from the same tileGaps steps match even with float rounding.
+    /// matches or only inactive ones do, or the set is empty (count 0). Unity's Vector3 == compares
+    /// within a small tolerance, so positions built from the same tileGaps steps match even with
+    /// float rounding.
     /// </summary>
     private int checkTileSet(IList<GameObject> tiles, int count, Vector3 newPos, int pass)
     {
+        if (count == 0) pass = 0;
         for (int i = 0; i < count; i++)
         {
             if (tiles[i].transform.position == newPos)
@@ -751,8 +752,7 @@ public class AIScript : MonoBehaviour
 
     /// <summary>
     /// Returns true only when each tile set checked here reports 0 for newPos, meaning no active
-    /// tile of that kind sits on the spot. Each counter is stored back into its field, so the
-    /// result of one call carries into the next call's starting value.
+    /// tile of that kind sits on the spot. Each counter is stored back into its field.
     /// </summary>
     public virtual bool pathChecker(Vector3 newPos)
     {
@@ -768,6 +768,7 @@ public class AIScript : MonoBehaviour
         noRiverPathPass = checkTileSet(pathManagerScript.riverPathObject, pathManagerScript.riverPathObjectCount, newPos, noRiverPathPass);
         nouphillPathPass = checkTileSet(pathManagerScript.uphillPathObject, pathManagerScript.uphillPathObjectCount, newPos, nouphillPathPass);
 
+        if (pathManagerScript.downhillPathObjectCount == 0) nodownhillPathPass = 0;
         for (int l = 0; l < pathManagerScript.downhillPathObjectCount; l++)
         {
             if (pathManagerScript.downhillPathObject[l].transform.position == newPos)
@@ -786,9 +787,8 @@ public class AIScript : MonoBehaviour
             {
                 nodownhillPathPass = 0;
             }
-            return noStraightPathPass == 0 && noLeftPathPass == 0 && noRightPathPass == 0 && noStonePathPass == 0 && noBrokenTreePathPass == 0 && noStraightTreePathPass == 0 && noBrokenPathPass == 0 && noLeftGorillaPathPass == 0 && noRightGorillaPathPass == 0 && noRiverPathPass == 0;
         }
-        return false;
+        return noStraightPathPass == 0 && noLeftPathPass == 0 && noRightPathPass == 0 && noStonePathPass == 0 && noBrokenTreePathPass == 0 && noStraightTreePathPass == 0 && noBrokenPathPass == 0 && noLeftGorillaPathPass == 0 && noRightGorillaPathPass == 0 && noRiverPathPass == 0 && nouphillPathPass == 0 && nodownhillPathPass == 0;
     }
 
     public virtual void Main(){}

@@ -30,9 +30,10 @@ public class TrackTests
 		Assert.Contains(placed.GroupBy(p => p.Item1), laid => laid.Count() > 1);
 	}
 
-	static Scene Track()
+	static Scene Track(int hillPieces = 10)
 	{
 		var scene = new Scene();
+		scene.pathManager.uphillPathObjectCount = scene.pathManager.downhillPathObjectCount = hillPieces;
 		scene.pathManager.loadAssets();
 		scene.ai.loadAssets();
 		scene.ai.init();
@@ -52,6 +53,12 @@ public class TrackTests
 		piece.SetActive(true);
 		Assert.False(scene.ai.pathChecker(spot));
 		Assert.True(scene.ai.pathChecker(new Vector3(0, 0, 117)));
+
+		// With no hill pieces in the pools the track is still laid, piece after piece.
+		scene = Track(0);
+		scene.ai.pathAI();
+		scene.ai.pathAI();
+		Assert.Equal(2, scene.ai.totalObjectCounter);
 	}
 
 	[Fact]
