@@ -568,7 +568,7 @@ public virtual void player_slide()
             slidePhaseTimeCounter = 0;
         }
     }
-    if (slideUp_flag == cond && charController.collisionFlags != CollisionFlags.Above)
+    if (slideUp_flag == cond && (charController.collisionFlags & CollisionFlags.Above) == 0)
     {
         legSlide.SetActive(false);
         if ((charController.height / 2) < upSlideLimit)

@@ -111,7 +111,7 @@ namespace UnityEngine
 			}
 			// The head meets a box whose underside lies within stepOffset above it.
 			var above = boxes.Where(b => Over(p, b.bounds) && b.bounds.min.y >= p.y + half - eps && b.bounds.min.y <= p.y + half + stepOffset).Select(b => b.box).ToList();
-			if (above.Count > 0) collisionFlags = CollisionFlags.Above;
+			if (above.Count > 0) collisionFlags |= CollisionFlags.Above;
 			touched.AddRange(above);
 
 			velocity = (p - start) * (1 / Time.deltaTime);

@@ -119,6 +119,26 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ASlideEndingUnderATrunkStaysLowUntilPastIt()
+	{
+		Host host = Play.Running(9);
+		PlayerScript runner = host.scene.player;
+		// The broken tree's trunk: underside 3 above the ground, from z 150 to 153.
+		Transform trunk = GameObject.Find("treenew2").transform;
+		host.Until(() => runner.transform.position.z > trunk.position.z - 11);
+		host.Run("swipe down");
+		float highest = 0;
+		host.Until(() =>
+		{
+			if (System.Math.Abs(runner.transform.position.z - trunk.position.z) < 1.5f + runner.charController.radius)
+				highest = System.Math.Max(highest, runner.transform.position.y + runner.charController.height / 2);
+			return !runner.slideDown_flag && !runner.slideUp_flag;
+		});
+		Assert.True(highest < 3);
+		Assert.True(runner.transform.position.z > trunk.position.z + 1.5f);
+	}
+
+	[Fact]
 	public void DistanceAndTheHudFollowTheRun()
 	{
 		Host host = Play.Running(2);
