@@ -361,9 +361,9 @@ public class PlayerScript : MonoBehaviour
 				}
 			}
 			Ymover = 0;
-			// Resets running speed to 25 every grounded frame, which undoes the difficulty
-			// increase below and the 20 used while jumping or sliding.
-			speed = 25;
+			// Resets running speed to 25 plus 1 for each 100 travelled every grounded frame, which
+			// undoes the 20 used while jumping or sliding.
+			speed = 25 + (int)(distanceTravelled / 100);
 		   if (Input.touchCount > 0)
 			{
 			   var touchPhase = Input.touches[0].phase ;
@@ -475,7 +475,7 @@ public class PlayerScript : MonoBehaviour
         if ((distanceTravelled % 100) == 0)
         {
             speed = speed + 1;
-            spiderScript.speed = speed;
+            spiderScript.speed = spiderScript.speed + 1;
         }
     }
 

@@ -163,7 +163,10 @@ public class RunTests
 		host.Frame();
 		Assert.Equal(100, runner.distanceTravelled);
 		Assert.Equal(26, runner.speed);
-		Assert.Equal(26, scene.spider.speed);
+		Assert.Equal(31, scene.spider.speed);
+		// The gain outlasts the next grounded frame.
+		host.Frame();
+		Assert.Equal(26, runner.speed);
 
 		// Far off the icon rests at minimumPoint; near it climbs by scale for each unit closer.
 		Assert.Equal(24, scene.hud.spider.transform.position.y);
