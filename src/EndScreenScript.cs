@@ -120,8 +120,8 @@ public class EndScreenScript : UnityEngine.MonoBehaviour
 				pathManager.init();
 				pathManager.pathObjectReseter();
 				aiScript.init();
-				spiderScript.init();
 				playerScript.init();
+				spiderScript.init();
 				guiScript.init();
 				UnityEngine.AudioListener.volume = 1;
 				logoCounter = 0;

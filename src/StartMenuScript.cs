@@ -193,16 +193,17 @@ public class StartMenuScript : MonoBehaviour
 			// needs at least 19 textures.
 			if (this.logoCounter / this.loadingRate == 18)
 			{
-				// Path data is set up before the AI, spider, player and GUI that depend on it.
+				// Path data is set up before the AI, player, spider and GUI that depend on it; the
+				// spider copies the runner's speed, so it comes after the runner.
 				this.pathManager.init();
 				
 				this.pathManager.pathObjectReseter();
 				
 				this.aiScript.init();
 				
-				this.spiderScript.init();
-				
 				this.playerScript.init();
+				
+				this.spiderScript.init();
 				
 				this.guiScript.init();
 				//Intialize UI elements

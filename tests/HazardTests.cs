@@ -138,6 +138,7 @@ public class HazardTests
 		Assert.Equal(new[] { "StraightPath0", "" }, scene.ai.totalObjcetArray.Take(2));
 		Assert.Equal(new Vector3(0, 0, 57), scene.pathManager.straightPathObject[0].transform.position);
 		Assert.Equal(new Vector3(0, 2.5f, 57), runner.transform.position);
+		Assert.Equal(30, scene.spider.speed);
 	}
 
 	[Fact]

@@ -54,6 +54,7 @@ public class PauseTests
 		Assert.False(scene.player.pauseFlag);
 		Assert.Equal(0, scene.player.distanceTravelled);
 		Assert.Equal("StraightPath0", scene.ai.totalObjcetArray[0]);
+		Assert.Equal(30, scene.spider.speed);
 	}
 
 	[Fact]
