@@ -200,7 +200,7 @@ public class PlayerScript : MonoBehaviour
 	
 	/// <summary>
 	/// Runs only on the EscapeTheJungle screen; the looping ambient sounds are restarted here every
-	/// frame they are not playing.
+	/// frame they are not playing, the footsteps only until the run begins (then playerMovement does).
 	/// </summary>
 	public virtual void Update()
 	{
@@ -209,7 +209,7 @@ public class PlayerScript : MonoBehaviour
 		{
 			if ( ! heavyBreathingSource.isPlaying )
 				heavyBreathingSource.Play();
-			if ( ! runningSource.isPlaying )
+			if ( ! runningSource.isPlaying && ! gameFlag )
 				runningSource.Play();
 			if ( ! forestSoundSource.isPlaying )
 				forestSoundSource.Play();
