@@ -839,15 +839,15 @@ public virtual void playerPowerShield()
     }
 
 /// <summary>
-/// Tilts the camera down 5 degrees per frame after detaching it, and after deathCounterLimit (30)
-/// frames saves the score and switches to the end screen.
+/// Tilts the camera down 5 degrees per frame after detaching it, until within half a step of 270,
+/// and after deathCounterLimit (30) frames saves the score and switches to the end screen.
 /// </summary>
 public virtual void AnimateDeath()
 {
     deathCounter += 1;
     hand.animation.Stop();
     Camera.main.transform.parent = null;
-    if (Camera.main.transform.eulerAngles.x != 270)
+    if (Mathf.Abs(Camera.main.transform.eulerAngles.x - 270) > 2.5f)
     {
         Camera.main.transform.Rotate(new Vector3(-5, 0, 0));
         Camera.main.transform.Translate(new Vector3(0, -0.1f, 0));
