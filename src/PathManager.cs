@@ -15,7 +15,6 @@ using Boo.Lang.Runtime;
 
 using UnityEngine;
 
-using Object = UnityEngine.Object;
 
 using UnityScript.Lang;
 
@@ -134,18 +133,18 @@ public class PathManager : MonoBehaviour
 	{
 		// Sizes come only from the count fields. A negative count makes the array allocation
 		// throw.
-		straightPathObject = ((GameObject[])new GameObject[straightPathObjectCount]);
-		brokenPathObject = ((GameObject[])new GameObject[brokenPathObjectCount]);
-		straightTreePathObject = ((GameObject[])new GameObject[straightTreePathObjectCount]);
-		brokenTreePathObject = ((GameObject[])new GameObject[brokenTreePathObjectCount]);
-		stonePathObject = ((GameObject[])new GameObject[stonePathObjectCount]);
-		leftPathObject = ((GameObject[])new GameObject[leftPathObjectCount]);
-		rightPathObject = ((GameObject[])new GameObject[rightPathObjectCount]);
-		rightGorillaPathObject = ((GameObject[])new GameObject[rightGorillaPathObjectCount]);
-		leftGorillaPathObject = ((GameObject[])new GameObject[leftGorillaPathObjectCount]);
-		riverPathObject = ((GameObject[])new GameObject[riverPathObjectCount]);
-		uphillPathObject = ((GameObject[])new GameObject[uphillPathObjectCount]);
-		downhillPathObject = ((GameObject[])new GameObject[downhillPathObjectCount]);
+		straightPathObject = new GameObject[straightPathObjectCount];
+		brokenPathObject = new GameObject[brokenPathObjectCount];
+		straightTreePathObject = new GameObject[straightTreePathObjectCount];
+		brokenTreePathObject = new GameObject[brokenTreePathObjectCount];
+		stonePathObject = new GameObject[stonePathObjectCount];
+		leftPathObject = new GameObject[leftPathObjectCount];
+		rightPathObject = new GameObject[rightPathObjectCount];
+		rightGorillaPathObject = new GameObject[rightGorillaPathObjectCount];
+		leftGorillaPathObject = new GameObject[leftGorillaPathObjectCount];
+		riverPathObject = new GameObject[riverPathObjectCount];
+		uphillPathObject = new GameObject[uphillPathObjectCount];
+		downhillPathObject = new GameObject[downhillPathObjectCount];
 		int i = 0;
 		while (i < straightPathObject.Length)
 		{
@@ -153,7 +152,7 @@ public class PathManager : MonoBehaviour
 			// The instance is switched off at once, so it never shows before a piece is placed.
 			// Hidden pieces are what pathObjectReseter later picks up.
 			straightPathObject[i].SetActive(false);
-			((Object)straightPathObject[i]).name = RuntimeServices.op_Addition("StraightPath", i);
+			straightPathObject[i].name = RuntimeServices.op_Addition("StraightPath", i);
 			// localScale replaces the prefab's scale rather than multiplying it.
 			straightPathObject[i].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			i++;
@@ -163,7 +162,7 @@ public class PathManager : MonoBehaviour
 		{
 			brokenTreePathObject[j] = ((GameObject)Instantiate(brokentree_path));
 			brokenTreePathObject[j].SetActive(false);
-			((Object)brokenTreePathObject[j]).name = RuntimeServices.op_Addition("BrokenTreePath", j);
+			brokenTreePathObject[j].name = RuntimeServices.op_Addition("BrokenTreePath", j);
 			brokenTreePathObject[j].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			j++;
 		}
@@ -172,7 +171,7 @@ public class PathManager : MonoBehaviour
 		{
 			stonePathObject[k] = ((GameObject)Instantiate(stone_path));
 			stonePathObject[k].SetActive(false);
-			((Object)stonePathObject[k]).name = RuntimeServices.op_Addition("StonePath", k);
+			stonePathObject[k].name = RuntimeServices.op_Addition("StonePath", k);
 			stonePathObject[k].transform.Rotate(0f, 0f, 0f);
 			stonePathObject[k].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			k++;
@@ -182,7 +181,7 @@ public class PathManager : MonoBehaviour
 		{
 			leftPathObject[l] = ((GameObject)Instantiate(left_path));
 			leftPathObject[l].SetActive(false);
-			((Object)leftPathObject[l]).name = RuntimeServices.op_Addition("LeftPath", l);
+			leftPathObject[l].name = RuntimeServices.op_Addition("LeftPath", l);
 			// Rotate adds to the rotation copied from the prefab, giving a 180 degree turn about y
 			// on top of it.
 			leftPathObject[l].transform.Rotate(0f, 180f, 0f);
@@ -194,7 +193,7 @@ public class PathManager : MonoBehaviour
 		{
 			rightPathObject[m] = ((GameObject)Instantiate(right_path));
 			rightPathObject[m].SetActive(false);
-			((Object)rightPathObject[m]).name = RuntimeServices.op_Addition("RightPath", m);
+			rightPathObject[m].name = RuntimeServices.op_Addition("RightPath", m);
 			rightPathObject[m].transform.Rotate(0f, 180f, 0f);
 			rightPathObject[m].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			m++;
@@ -204,7 +203,7 @@ public class PathManager : MonoBehaviour
 		{
 			brokenPathObject[n] = ((GameObject)Instantiate(broken_path));
 			brokenPathObject[n].SetActive(false);
-			((Object)brokenPathObject[n]).name = RuntimeServices.op_Addition("BrokenPath", n);
+			brokenPathObject[n].name = RuntimeServices.op_Addition("BrokenPath", n);
 			brokenPathObject[n].transform.Rotate(0f, 180f, 0f);
 			brokenPathObject[n].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n++;
@@ -214,7 +213,7 @@ public class PathManager : MonoBehaviour
 		{
 			straightTreePathObject[i2] = ((GameObject)Instantiate(straighttree_path));
 			straightTreePathObject[i2].SetActive(false);
-			((Object)straightTreePathObject[i2]).name = RuntimeServices.op_Addition("StraightTreePath", i2);
+			straightTreePathObject[i2].name = RuntimeServices.op_Addition("StraightTreePath", i2);
 			straightTreePathObject[i2].transform.Rotate(0f, 180f, 0f);
 			straightTreePathObject[i2].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			i2++;
@@ -224,7 +223,7 @@ public class PathManager : MonoBehaviour
 		{
 			leftGorillaPathObject[n2] = ((GameObject)Instantiate(leftGorilla_path));
 			leftGorillaPathObject[n2].SetActive(false);
-			((Object)leftGorillaPathObject[n2]).name = RuntimeServices.op_Addition("LeftGorillaPath", n2);
+			leftGorillaPathObject[n2].name = RuntimeServices.op_Addition("LeftGorillaPath", n2);
 			leftGorillaPathObject[n2].transform.Rotate(0f, 180f, 0f);
 			leftGorillaPathObject[n2].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n2++;
@@ -234,7 +233,7 @@ public class PathManager : MonoBehaviour
 		{
 			rightGorillaPathObject[i3] = ((GameObject)Instantiate(rightGorilla_path));
 			rightGorillaPathObject[i3].SetActive(false);
-			((Object)rightGorillaPathObject[i3]).name = RuntimeServices.op_Addition("RightGorillaPath", i3);
+			rightGorillaPathObject[i3].name = RuntimeServices.op_Addition("RightGorillaPath", i3);
 			rightGorillaPathObject[i3].transform.Rotate(0f, 180f, 0f);
 			rightGorillaPathObject[i3].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			i3++;
@@ -244,7 +243,7 @@ public class PathManager : MonoBehaviour
 		{
 			riverPathObject[n3] = ((GameObject)Instantiate(river_path));
 			riverPathObject[n3].SetActive(false);
-			((Object)riverPathObject[n3]).name = RuntimeServices.op_Addition("RiverPath", n3);
+			riverPathObject[n3].name = RuntimeServices.op_Addition("RiverPath", n3);
 			riverPathObject[n3].transform.Rotate(0f, 0f, 0f);
 			riverPathObject[n3].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n3++;
@@ -254,7 +253,7 @@ public class PathManager : MonoBehaviour
 		{
 			uphillPathObject[i4] = ((GameObject)Instantiate(uphill_path));
 			uphillPathObject[i4].SetActive(false);
-			((Object)uphillPathObject[i4]).name = RuntimeServices.op_Addition("UpHillPath", i4);
+			uphillPathObject[i4].name = RuntimeServices.op_Addition("UpHillPath", i4);
 			// Uphill is turned -90 degrees about y and downhill +90. The reset step later restores
 			// these same angles.
 			uphillPathObject[i4].transform.Rotate(0f, -90f, 0f);
@@ -266,7 +265,7 @@ public class PathManager : MonoBehaviour
 		{
 			downhillPathObject[n4] = ((GameObject)Instantiate(downhill_path));
 			downhillPathObject[n4].SetActive(false);
-			((Object)downhillPathObject[n4]).name = RuntimeServices.op_Addition("DownHillPath", n4);
+			downhillPathObject[n4].name = RuntimeServices.op_Addition("DownHillPath", n4);
 			downhillPathObject[n4].transform.Rotate(0f, 90f, 0f);
 			downhillPathObject[n4].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n4++;
@@ -385,59 +384,59 @@ public class PathManager : MonoBehaviour
 						child = (Transform)children.Current;
 						// Lane containers are found by exact, case-sensitive name. A child with
 						// any other name is left as it is.
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
 						// On straight pieces the power-up child goes back to hidden, unlike the
 						// lane items, which are turned back on.
-						if (((Object)child).name == "power_up")
+						if (child.name == "power_up")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 						}
 					}
@@ -460,58 +459,58 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
 						// The tree child is switched back on for reuse.
-						if (((Object)child).name == "treenew2")
+						if (child.name == "treenew2")
 						{
-							((Component)child).gameObject.SetActive(true);
+							child.gameObject.SetActive(true);
 							UnityRuntimeServices.Update(children, child);
 						}
 					}
@@ -532,58 +531,58 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
 						// The stones child is switched back on for reuse.
-						if (((Object)child).name == "stones")
+						if (child.name == "stones")
 						{
-							((Component)child).gameObject.SetActive(true);
+							child.gameObject.SetActive(true);
 							UnityRuntimeServices.Update(children, child);
 						}
 					}
@@ -606,50 +605,50 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
@@ -672,50 +671,50 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
@@ -738,50 +737,50 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
@@ -804,58 +803,58 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
 						// The child named "Cube" is switched back on for straight tree pieces.
-						if (((Object)child).name == "Cube")
+						if (child.name == "Cube")
 						{
-							((Component)child).gameObject.SetActive(true);
+							child.gameObject.SetActive(true);
 							UnityRuntimeServices.Update(children, child);
 						}
 					}
@@ -876,50 +875,50 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
@@ -942,50 +941,50 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
@@ -1008,50 +1007,50 @@ public class PathManager : MonoBehaviour
 					while (children.MoveNext())
 					{
 						child = (Transform)children.Current;
-						if (((Object)child).name == "left")
+						if (child.name == "left")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "middle")
+						if (child.name == "middle")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
 						}
-						if (((Object)child).name == "right")
+						if (child.name == "right")
 						{
-							((Component)child).gameObject.SetActive(false);
+							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(children, child);
 							{
 								Transform grandChild = null;
-								var grandChildren = UnityRuntimeServices.GetEnumerator(((Component)child).gameObject.transform);
+								var grandChildren = UnityRuntimeServices.GetEnumerator(child.gameObject.transform);
 								UnityRuntimeServices.Update(children, child);
 								while (grandChildren.MoveNext())
 								{
 									grandChild = (Transform)grandChildren.Current;
-									((Component)grandChild).gameObject.SetActive(true);
+									grandChild.gameObject.SetActive(true);
 									UnityRuntimeServices.Update(grandChildren, grandChild);
 								}
 							}
