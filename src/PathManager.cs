@@ -11,7 +11,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using System.Runtime.CompilerServices;
 
-using Boo.Lang.Runtime;
 
 using UnityEngine;
 
@@ -152,7 +151,7 @@ public class PathManager : MonoBehaviour
 			// The instance is switched off at once, so it never shows before a piece is placed.
 			// Hidden pieces are what pathObjectReseter later picks up.
 			straightPathObject[i].SetActive(false);
-			straightPathObject[i].name = RuntimeServices.op_Addition("StraightPath", i);
+			straightPathObject[i].name = "StraightPath" + i;
 			// localScale replaces the prefab's scale rather than multiplying it.
 			straightPathObject[i].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			i++;
@@ -162,7 +161,7 @@ public class PathManager : MonoBehaviour
 		{
 			brokenTreePathObject[j] = ((GameObject)Instantiate(brokentree_path));
 			brokenTreePathObject[j].SetActive(false);
-			brokenTreePathObject[j].name = RuntimeServices.op_Addition("BrokenTreePath", j);
+			brokenTreePathObject[j].name = "BrokenTreePath" + j;
 			brokenTreePathObject[j].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			j++;
 		}
@@ -171,7 +170,7 @@ public class PathManager : MonoBehaviour
 		{
 			stonePathObject[k] = ((GameObject)Instantiate(stone_path));
 			stonePathObject[k].SetActive(false);
-			stonePathObject[k].name = RuntimeServices.op_Addition("StonePath", k);
+			stonePathObject[k].name = "StonePath" + k;
 			stonePathObject[k].transform.Rotate(0f, 0f, 0f);
 			stonePathObject[k].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			k++;
@@ -181,7 +180,7 @@ public class PathManager : MonoBehaviour
 		{
 			leftPathObject[l] = ((GameObject)Instantiate(left_path));
 			leftPathObject[l].SetActive(false);
-			leftPathObject[l].name = RuntimeServices.op_Addition("LeftPath", l);
+			leftPathObject[l].name = "LeftPath" + l;
 			// Rotate adds to the rotation copied from the prefab, giving a 180 degree turn about y
 			// on top of it.
 			leftPathObject[l].transform.Rotate(0f, 180f, 0f);
@@ -193,7 +192,7 @@ public class PathManager : MonoBehaviour
 		{
 			rightPathObject[m] = ((GameObject)Instantiate(right_path));
 			rightPathObject[m].SetActive(false);
-			rightPathObject[m].name = RuntimeServices.op_Addition("RightPath", m);
+			rightPathObject[m].name = "RightPath" + m;
 			rightPathObject[m].transform.Rotate(0f, 180f, 0f);
 			rightPathObject[m].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			m++;
@@ -203,7 +202,7 @@ public class PathManager : MonoBehaviour
 		{
 			brokenPathObject[n] = ((GameObject)Instantiate(broken_path));
 			brokenPathObject[n].SetActive(false);
-			brokenPathObject[n].name = RuntimeServices.op_Addition("BrokenPath", n);
+			brokenPathObject[n].name = "BrokenPath" + n;
 			brokenPathObject[n].transform.Rotate(0f, 180f, 0f);
 			brokenPathObject[n].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n++;
@@ -213,7 +212,7 @@ public class PathManager : MonoBehaviour
 		{
 			straightTreePathObject[i2] = ((GameObject)Instantiate(straighttree_path));
 			straightTreePathObject[i2].SetActive(false);
-			straightTreePathObject[i2].name = RuntimeServices.op_Addition("StraightTreePath", i2);
+			straightTreePathObject[i2].name = "StraightTreePath" + i2;
 			straightTreePathObject[i2].transform.Rotate(0f, 180f, 0f);
 			straightTreePathObject[i2].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			i2++;
@@ -223,7 +222,7 @@ public class PathManager : MonoBehaviour
 		{
 			leftGorillaPathObject[n2] = ((GameObject)Instantiate(leftGorilla_path));
 			leftGorillaPathObject[n2].SetActive(false);
-			leftGorillaPathObject[n2].name = RuntimeServices.op_Addition("LeftGorillaPath", n2);
+			leftGorillaPathObject[n2].name = "LeftGorillaPath" + n2;
 			leftGorillaPathObject[n2].transform.Rotate(0f, 180f, 0f);
 			leftGorillaPathObject[n2].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n2++;
@@ -233,7 +232,7 @@ public class PathManager : MonoBehaviour
 		{
 			rightGorillaPathObject[i3] = ((GameObject)Instantiate(rightGorilla_path));
 			rightGorillaPathObject[i3].SetActive(false);
-			rightGorillaPathObject[i3].name = RuntimeServices.op_Addition("RightGorillaPath", i3);
+			rightGorillaPathObject[i3].name = "RightGorillaPath" + i3;
 			rightGorillaPathObject[i3].transform.Rotate(0f, 180f, 0f);
 			rightGorillaPathObject[i3].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			i3++;
@@ -243,7 +242,7 @@ public class PathManager : MonoBehaviour
 		{
 			riverPathObject[n3] = ((GameObject)Instantiate(river_path));
 			riverPathObject[n3].SetActive(false);
-			riverPathObject[n3].name = RuntimeServices.op_Addition("RiverPath", n3);
+			riverPathObject[n3].name = "RiverPath" + n3;
 			riverPathObject[n3].transform.Rotate(0f, 0f, 0f);
 			riverPathObject[n3].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n3++;
@@ -253,7 +252,7 @@ public class PathManager : MonoBehaviour
 		{
 			uphillPathObject[i4] = ((GameObject)Instantiate(uphill_path));
 			uphillPathObject[i4].SetActive(false);
-			uphillPathObject[i4].name = RuntimeServices.op_Addition("UpHillPath", i4);
+			uphillPathObject[i4].name = "UpHillPath" + i4;
 			// Uphill is turned -90 degrees about y and downhill +90. The reset step later restores
 			// these same angles.
 			uphillPathObject[i4].transform.Rotate(0f, -90f, 0f);
@@ -265,7 +264,7 @@ public class PathManager : MonoBehaviour
 		{
 			downhillPathObject[n4] = ((GameObject)Instantiate(downhill_path));
 			downhillPathObject[n4].SetActive(false);
-			downhillPathObject[n4].name = RuntimeServices.op_Addition("DownHillPath", n4);
+			downhillPathObject[n4].name = "DownHillPath" + n4;
 			downhillPathObject[n4].transform.Rotate(0f, 90f, 0f);
 			downhillPathObject[n4].transform.localScale = new Vector3(scaleSize, scaleSize, scaleSize);
 			n4++;

@@ -1,5 +1,5 @@
-// Stand-in for the UnityScript.Lang and Boo.Lang.Runtime helpers that the scripts, converted from
-// UnityScript, call: only those members.
+// Stand-in for the UnityScript.Lang helpers that the scripts, converted from UnityScript, call: only
+// those members.
 using System;
 using System.Collections;
 
@@ -17,13 +17,5 @@ namespace UnityScript.Lang
 		// Writes a changed value-type element back to its collection; the scripts only walk Transforms,
 		// which are references, so there is nothing to write back.
 		public static void Update(IEnumerator enumerator, object current) { }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string lhs, object rhs) => lhs + rhs;
 	}
 }
