@@ -1,25 +1,8 @@
 using System;
-
-
-using System.Diagnostics.CodeAnalysis;
-
-
-
-
-
-
-
-using System.Runtime.CompilerServices;
-
-
 using UnityEngine;
-
-
 using UnityScript.Lang;
 
-
-
-[SerializableAttribute()]
+[Serializable]
 public class PathManager : MonoBehaviour
 {
 	
