@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Shows each move's tutorial picture once: OnGUI raises a move's flag when a matching path is
@@ -143,7 +142,7 @@ public class TutorialScript : MonoBehaviour
 			{
 				// The loop stops one short of the end because the element after index i is also
 				// read; a single-entry array is never checked.
-				for(int i = 0; i < Extensions.get_length(aiScript.totalObjcetArray) - 1; i++)
+				for(int i = 0; i < aiScript.totalObjcetArray.Length - 1; i++)
 				{
 					if(playerScript.currentCollideObject == aiScript.totalObjcetArray[i])
 					{

@@ -1,15 +1,9 @@
 // Stand-in for the UnityScript.Lang helpers that the scripts, converted from UnityScript, call: only
 // those members.
-using System;
 using System.Collections;
 
 namespace UnityScript.Lang
 {
-	public static class Extensions
-	{
-		public static int get_length(Array array) => array.Length;
-	}
-
 	public static class UnityRuntimeServices
 	{
 		public static IEnumerator GetEnumerator(object collection) => ((IEnumerable)collection).GetEnumerator();
