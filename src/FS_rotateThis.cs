@@ -64,8 +64,7 @@ public class FS_rotateThis : MonoBehaviour
 
 		public virtual void Update()
 		{
-			bool valueTrue = true;
-			if(local == valueTrue)
+			if(local)
 			{
 				// Multiplying by Time.deltaTime makes the speeds degrees per second; for example,
 				// 90 at 60 fps rotates 1.5 degrees each frame.

@@ -23,7 +23,6 @@ public class GorillaScript : UnityEngine.MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool a = true;
 		// Ymover keeps its value between frames, so the fall speed builds up under gravity. It
 		// never resets, and the controller's collisions limit the actual movement.
 		if (!playerScript.pauseFlag)
@@ -35,7 +34,7 @@ public class GorillaScript : UnityEngine.MonoBehaviour
 			// The enemy turns to face the player on every unpaused frame.
 			this.transform.LookAt(playerObject.transform);
 		}
-		if (playerScript.pauseFlag == a)
+		if (playerScript.pauseFlag)
 		{
 			gorillaAnimation.Stop();
 		}

@@ -204,7 +204,6 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool cond = true;
 		if (screenManager.screenPhase == "EscapeTheJungle")
 		{
 			if ( ! heavyBreathingSource.isPlaying )
@@ -217,7 +216,7 @@ public class PlayerScript : MonoBehaviour
 			{
 				// The walk needs both the intro flag and the cinematics flag; after the spider
 				// lands, stunTimeLimit (0.75 s) passes before the turn-around begins.
-				if ( aiScript.introPlayerFlag == cond && aiScript.startCinematicsFlag == cond )
+				if ( aiScript.introPlayerFlag && aiScript.startCinematicsFlag )
 					cinematicWalk();
 				if ( ! aiScript.introPlayerFlag )
 				{
@@ -226,7 +225,7 @@ public class PlayerScript : MonoBehaviour
 						cinematicRotateCamera();
 				}
 			}
-			if ( gameFlag == cond && ! deathFlag && ! pauseFlag )
+			if ( gameFlag && ! deathFlag && ! pauseFlag )
 			{
 				hand.animation.Play();
 				GUIMeterTexture.enabled = true;
@@ -239,12 +238,12 @@ public class PlayerScript : MonoBehaviour
 				playerMovement();
 				locationTracker();
 				playerPowerShield();
-				if ( playPowerSounds == cond )
+				if ( playPowerSounds )
 				{
 					playPowerSounds = false;
 					soundPowerUpSource.Play();
 				}
-				if ( playCoinSounds == cond )
+				if ( playCoinSounds )
 				{
 					playCoinSounds = false;
 					soundCoinSource.Play();
@@ -254,13 +253,13 @@ public class PlayerScript : MonoBehaviour
 			}
 			// Pause silences everything through AudioListener.volume; the play branch above
 			// restores it to 1 each frame.
-			if ( pauseFlag == cond )
+			if ( pauseFlag )
 			{
 				hand.animation.Stop();
 				legSlide.animation.Stop();
 				AudioListener.volume = 0;
 			}
-			if ( deathFlag == cond )
+			if ( deathFlag )
 			{
 				GUIMeterTexture.enabled = false;
 				powerMeterTexture.enabled = false;
@@ -536,8 +535,7 @@ public virtual void cinematicRotateCamera()
 /// </summary>
 public virtual void player_slide()
 {
-    bool cond = true;
-    if (slideDown_flag == cond)
+    if (slideDown_flag)
     {
         cameraMovementFlag = 1;
         legSlide.SetActive(true);
@@ -568,7 +566,7 @@ public virtual void player_slide()
             slidePhaseTimeCounter = 0;
         }
     }
-    if (slideUp_flag == cond && (charController.collisionFlags & CollisionFlags.Above) == 0)
+    if (slideUp_flag && (charController.collisionFlags & CollisionFlags.Above) == 0)
     {
         legSlide.SetActive(false);
         if ((charController.height / 2) < upSlideLimit)
@@ -606,7 +604,6 @@ public virtual void player_slide()
 /// </summary>
 public virtual void playerPowerShield()
 {
-    bool cond = true;
     if (powerUp_timer >= powerUp_timerLimit)
     {
         invincibleFlag = false;
@@ -614,7 +611,7 @@ public virtual void playerPowerShield()
     }
     if ( ! invincibleFlag )
         powerShield.SetActive(false);
-    if ( invincibleFlag == cond )
+    if ( invincibleFlag )
     {
         powerUp_timer++;
         powerShield.SetActive(true);
@@ -627,7 +624,6 @@ public virtual void playerPowerShield()
     /// </summary>
     public virtual void OnControllerColliderHit(ControllerColliderHit hit)
     {
-        var cond = true;
         if (! pauseFlag)
         {
             if (hit.collider.gameObject.transform.parent != null)
@@ -638,7 +634,7 @@ public virtual void playerPowerShield()
             if (gameFlag == false)
                 spiderDropper(currentCollideObject);
             
-            if (gameFlag == cond)
+            if (gameFlag)
             {
                 // Assumes every collider hit during play has a parent; a parentless collider makes
                 // this line throw.
@@ -648,7 +644,7 @@ public virtual void playerPowerShield()
                 if (hit.collider.gameObject.name == "Gorilla_HowlColl" && !invincibleFlag)
                     deathFlag = true;
 
-                if (currentCollideObject == pathManagerScript.straightPathObject[2].name && gameFlag == cond)
+                if (currentCollideObject == pathManagerScript.straightPathObject[2].name && gameFlag)
                     followFlag = true;
 
                 gorillaDropper(currentCollideObject);
@@ -777,12 +773,11 @@ public virtual void playerPowerShield()
     /// </summary>
     public virtual void spiderDropper(string currentObject)
     {
-        bool cond = true;
         if ((currentObject == pathManagerScript.straightPathObject[0].name) && (! spider.activeSelf))
             spider.SetActive(true);
-        if ((spider.transform.position.y != 0) && (spider.activeSelf == cond))
+        if ((spider.transform.position.y != 0) && (spider.activeSelf))
             spider.transform.Translate(0, -2f, 0);
-        if ((spider.transform.position.y == 0) && (spider.activeSelf == cond))
+        if ((spider.transform.position.y == 0) && (spider.activeSelf))
             aiScript.introPlayerFlag = false;
     }
 

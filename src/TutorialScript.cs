@@ -77,10 +77,9 @@ public class TutorialScript : MonoBehaviour
 
 		public virtual void Update()
 		{
-			bool valueTrue = true;
 			// The counter advances once per frame, not per second, so showTextureLimit is a frame
 			// count whose duration depends on frame rate.
-			if(tiltFlag == valueTrue && tiltTutorialFlag == valueTrue)
+			if(tiltFlag && tiltTutorialFlag)
 			{
 				// One counter is shared by all moves, so if two tutorials are active in the same
 				// frame it advances twice and both end sooner.
@@ -92,7 +91,7 @@ public class TutorialScript : MonoBehaviour
 					tiltTutorialFlag = false;
 				}
 			}
-			if(slideFlag == valueTrue && slideTutorialFlag == valueTrue)
+			if(slideFlag && slideTutorialFlag)
 			{
 				showTextureCounter++;
 				if(!(showTextureCounter < showTextureLimit))
@@ -101,7 +100,7 @@ public class TutorialScript : MonoBehaviour
 					slideTutorialFlag = false;
 				}
 			}
-			if(jumpFlag == valueTrue && jumpTutorialFlag == valueTrue)
+			if(jumpFlag && jumpTutorialFlag)
 			{
 				showTextureCounter++;
 				if(!(showTextureCounter < showTextureLimit))
@@ -110,7 +109,7 @@ public class TutorialScript : MonoBehaviour
 					jumpTutorialFlag = false;
 				}
 			}
-			if(leftTurnFlag == valueTrue && swipeLeftTutorialFlag == valueTrue)
+			if(leftTurnFlag && swipeLeftTutorialFlag)
 			{
 				showTextureCounter++;
 				if(!(showTextureCounter < showTextureLimit))
@@ -119,7 +118,7 @@ public class TutorialScript : MonoBehaviour
 					swipeLeftTutorialFlag = false;
 				}
 			}
-			if(rightTurnFlag == valueTrue && swipeRightTutorialFlag == valueTrue)
+			if(rightTurnFlag && swipeRightTutorialFlag)
 			{
 				showTextureCounter++;
 				if(!(showTextureCounter < showTextureLimit))
@@ -137,8 +136,7 @@ public class TutorialScript : MonoBehaviour
 
 		public virtual void OnGUI()
 		{
-			bool valueTrue = true;
-			if(tutorialFlag == valueTrue && playerScript.gameFlag == valueTrue && !playerScript.deathFlag && !playerScript.pauseFlag)
+			if(tutorialFlag && playerScript.gameFlag && !playerScript.deathFlag && !playerScript.pauseFlag)
 			{
 				// The loop stops one short of the end because the element after index i is also
 				// read; a single-entry array is never checked.
@@ -150,7 +148,7 @@ public class TutorialScript : MonoBehaviour
 						// ten entries.
 						for(int j = 0; j < 10; j++)
 						{
-							if(tiltTutorialFlag == valueTrue)
+							if(tiltTutorialFlag)
 							{
 								// Matches either the current path or the next one, so the hint
 								// appears one path early and stays while the player is on it.
@@ -165,7 +163,7 @@ public class TutorialScript : MonoBehaviour
 									tiltFlag = true;
 								}
 							}
-							if(slideTutorialFlag == valueTrue)
+							if(slideTutorialFlag)
 							{
 								if(pathManagerScript.brokenTreePathObject[j].name == aiScript.totalObjcetArray[i + 1] || pathManagerScript.brokenTreePathObject[j].name == aiScript.totalObjcetArray[i])
 								{
@@ -174,7 +172,7 @@ public class TutorialScript : MonoBehaviour
 									slideFlag = true;
 								}
 							}
-							if(jumpTutorialFlag == valueTrue)
+							if(jumpTutorialFlag)
 							{
 								if(pathManagerScript.stonePathObject[j].name == aiScript.totalObjcetArray[i + 1] || pathManagerScript.riverPathObject[j].name == aiScript.totalObjcetArray[i + 1] || pathManagerScript.stonePathObject[j].name == aiScript.totalObjcetArray[i] || pathManagerScript.riverPathObject[j].name == aiScript.totalObjcetArray[i])
 								{
@@ -183,7 +181,7 @@ public class TutorialScript : MonoBehaviour
 									jumpFlag = true;
 								}
 							}
-							if(swipeLeftTutorialFlag == valueTrue)
+							if(swipeLeftTutorialFlag)
 							{
 								if(pathManagerScript.leftPathObject[j].name == aiScript.totalObjcetArray[i + 1] || pathManagerScript.leftPathObject[j].name == aiScript.totalObjcetArray[i])
 								{
@@ -192,7 +190,7 @@ public class TutorialScript : MonoBehaviour
 									leftTurnFlag = true;
 								}
 							}
-							if(swipeRightTutorialFlag == valueTrue)
+							if(swipeRightTutorialFlag)
 							{
 								if(pathManagerScript.rightPathObject[j].name == aiScript.totalObjcetArray[i + 1] || pathManagerScript.rightPathObject[j].name == aiScript.totalObjcetArray[i])
 								{
