@@ -143,19 +143,17 @@ public class ScoreGUIScript : MonoBehaviour
 				}
 				
 				//Going down continious
-				float tempY;
 				// The icon sits at maximunPoint when 5 units away and drops by scale for every
 				// further unit, clamped at minimumPoint. With scale 2 and distance 20 it sits at
 				// max minus 30. Distances under 5 place it above maximunPoint.
 				if ((this.maximunPoint - (this.scale) * (Vector3.Distance(this.playerOb.transform.position, this.spiderOb.transform.position)- 5)) >= this.minimumPoint)
 				{
-					tempY = this.maximunPoint - (this.scale) * (Vector3.Distance(this.playerOb.transform.position, this.spiderOb.transform.position) - 5);
+					positionY = this.maximunPoint - (this.scale) * (Vector3.Distance(this.playerOb.transform.position, this.spiderOb.transform.position) - 5);
 				}
 				else 
 				{
-					tempY = this.minimumPoint;
+					positionY = this.minimumPoint;
 				}
-				positionY = tempY;
 				
 				Vector3 tempPosition = this.spider.transform.position;
 				tempPosition.y = positionY;
