@@ -552,12 +552,12 @@ public virtual void player_slide()
             if (Camera.main.transform.localRotation.z < slideCamZlimit)
                 ZangleCounter += 3;
             Camera.main.transform.localRotation = Quaternion.Euler(XangleCounter, 0, ZangleCounter);
-            var tempTransform = Camera.main.transform.localRotation;
-            tempTransform.y = 0;
-            Camera.main.transform.localRotation = tempTransform;
-            var tempTransform2 = legSlide.transform.localPosition;
-            tempTransform2.y = legSlide.transform.localPosition.y + 0.15f;
-            legSlide.transform.localPosition = tempTransform2;
+            var camRotation = Camera.main.transform.localRotation;
+            camRotation.y = 0;
+            Camera.main.transform.localRotation = camRotation;
+            var legPosition = legSlide.transform.localPosition;
+            legPosition.y = legSlide.transform.localPosition.y + 0.15f;
+            legSlide.transform.localPosition = legPosition;
         }
         if (slidePhaseTimeCounter == slidePhaseTimeLimit)
         {
@@ -577,12 +577,12 @@ public virtual void player_slide()
             if (Camera.main.transform.localRotation.z > 0)
                 ZangleCounter -= 3;
             Camera.main.transform.localRotation = Quaternion.Euler(XangleCounter, 0, ZangleCounter);
-            var tempTransform5 = Camera.main.transform.localRotation;
-            tempTransform5.y = 0;
-            Camera.main.transform.localRotation = tempTransform5;
-            var tempTransform6 = legSlide.transform.localPosition;
-            tempTransform6.y = legSlide.transform.localPosition.y - 0.15f;
-            legSlide.transform.localPosition = tempTransform6;
+            var camRotation = Camera.main.transform.localRotation;
+            camRotation.y = 0;
+            Camera.main.transform.localRotation = camRotation;
+            var legPosition = legSlide.transform.localPosition;
+            legPosition.y = legSlide.transform.localPosition.y - 0.15f;
+            legSlide.transform.localPosition = legPosition;
         }
         // Near full height the controller is snapped back to exactly 5 and the camera level, so
         // rounding from the 0.3 steps does not accumulate.
